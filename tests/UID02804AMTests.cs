@@ -1,0 +1,246 @@
+namespace Ixlelin.UserPanel.Tests
+{
+    using System;
+    using System.Data;
+    using System.Linq;
+    using Dot.StreamObject;
+    using Ixlelin.Framework;
+    using Xunit;
+
+    /// <summary>
+    /// The delivery order rules of UID02804AM on the seeded database.
+    /// </summary>
+    public class UID02804AMTests
+    {
+        public UID02804AMTests()
+        {
+            Db.Reset();
+        }
+
+        private static UID02804AE NewDO()
+        {
+            UID02804AE objEntity = new UID02804AE();
+            objEntity.ODTP_CODE = "DO";
+            objEntity.COMP_CODE = "C01";
+            objEntity.SVIA_CODE = "SEA";
+            objEntity.BPN_CODE = "B002";
+            objEntity.CCY_CODE = "USD";
+            objEntity.XCHG_RATE = 4.45m;
+            objEntity.DO_ODTP_RMKS = "Pallets";
+            return objEntity;
+        }
+
+        private static string[] Codes(UID02804AE objEntity)
+        {
+            return objEntity.Exceptions.Select(e => e.Name + ":" + e.Logistic).ToArray();
+        }
+
+        private static UID02804AE Retrieve(UID02804AM objLogic, string cCode, string cDO_NO)
+        {
+            XEventArgs objArgs = new XEventArgs();
+            objArgs.UDEF_CODE = cCode;
+            UID02804AE objEntity = new UID02804AE();
+            objEntity.DO_NO = cDO_NO;
+            return objLogic.Retrieves(objArgs, objEntity);
+        }
+
+        [Fact]
+        public void AddNewNumbersStampsAndSavesTheDO()
+        {
+            Db.Execute("UPDATE ZZDATAPERM SET SECURITY_CODE1 = 'HQ' WHERE LOGON_ID = 'ADMIN'");
+            UID02804AM objLogic = Db.Logic("ADMIN");
+
+            UID02804AE objEntity = objLogic.AddNew(NewDO());
+            objLogic.Trans.Commit();
+
+            Assert.Empty(objEntity.Exceptions);
+            Assert.Equal("DO0000000004", objEntity.DO_NO);
+            Assert.Equal("Draft", objEntity.ODTP_STATUS);
+            Assert.Equal("Borneo Supplies", objEntity.BPN_NAME01);
+            Assert.Equal("Verified", objEntity.DATA_STATUS_CODE);
+            Assert.Equal("ADMIN", objEntity.UZADD_USER);
+            Assert.Equal("HQ", objEntity.USECURITY_CODE1);
+            Assert.Equal("HQ|90|Pallets|4.4500000", Db.Scalar("SELECT ZSECURITY_CODE1 || '|' || ZSECURITY_RIGHT || '|' || DO_ODTP_RMKS || '|' || XCHG_RATE FROM DORHDTM WHERE DO_NO = 'DO0000000004'"));
+
+            Assert.Equal("DO0000000005", objLogic.AddNew(NewDO()).DO_NO);
+        }
+
+        [Fact]
+        public void AddNewReportsMissingAndUnknownCodesAndWritesNothing()
+        {
+            UID02804AM objLogic = Db.Logic("ADMIN");
+            UID02804AE objEntity = NewDO();
+            objEntity.ODTP_CODE = "";
+            objEntity.BPN_CODE = "NOBODY";
+
+            objEntity = objLogic.AddNew(objEntity);
+            objLogic.Trans.Commit();
+
+            Assert.Equal(new[] { "ODTP_CODE:DataMiss", "BPN_CODE:DataNotFd" }, Codes(objEntity));
+            Assert.Equal(3L, Db.Scalar("SELECT COUNT(*) FROM DORHDTM"));
+            Assert.Equal(3, Db.Scalar("SELECT LAST_NO FROM ZZHDKEY"));
+        }
+
+        [Fact]
+        public void RetrievesWalksTheDOsInOrderAndStopsAtTheEnds()
+        {
+            UID02804AM objLogic = Db.Logic("ADMIN");
+
+            Assert.Equal("DO0000000001", Retrieve(objLogic, "FIRST", "").DO_NO);
+            Assert.Equal("DO0000000003", Retrieve(objLogic, "LAST", "").DO_NO);
+            UID02804AE objNext = Retrieve(objLogic, "NEXT", "DO0000000001");
+            Assert.Equal("DO0000000002", objNext.DO_NO);
+            Assert.Equal("B002", objNext.BPN_CODE);
+            Assert.Equal("Borneo Supplies", objNext.BPN_NAME01);
+            Assert.Equal("Verified", objNext.DATA_STATUS_CODE);
+            Assert.Equal("DO0000000002", Retrieve(objLogic, "PREV", "DO0000000003").DO_NO);
+            Assert.Equal("DO0000000002", Retrieve(objLogic, "", "DO0000000002").DO_NO);
+
+            UID02804AE objEnd = Retrieve(objLogic, "NEXT", "DO0000000003");
+            Assert.Equal(new[] { "DO_NO:DataEOF" }, Codes(objEnd));
+            Assert.Equal("Unproven", objEnd.DATA_STATUS_CODE);
+            Assert.Equal(new[] { "DO_NO:DataBOF" }, Codes(Retrieve(objLogic, "PREV", "DO0000000001")));
+
+            Db.Execute("UPDATE ZZSETTING SET SETTING_VALUE = 'NO' WHERE SETTING_CODE = 'ZZOrderByAsc'");
+            Assert.Equal("DO0000000003", Retrieve(objLogic, "FIRST", "").DO_NO);
+            Assert.Equal("DO0000000001", Retrieve(objLogic, "NEXT", "DO0000000002").DO_NO);
+            Assert.Equal("DO0000000003", Retrieve(objLogic, "PREV", "DO0000000002").DO_NO);
+
+            Db.Execute("DELETE FROM DORHDTM");
+            Assert.Equal(new[] { "DO_NO:DataBlank" }, Codes(Retrieve(objLogic, "FIRST", "")));
+        }
+
+        [Fact]
+        public void RetrievesLooksUpByOneColumnOrByAny()
+        {
+            UID02804AM objLogic = Db.Logic("ADMIN");
+            XEventArgs objArgs = new XEventArgs();
+            objArgs.UDEF_CODE = "LOOKUP";
+            objArgs.Data["LOOKUP_DATA"] = "port";
+            objArgs.Data["LOOKUP_COLUMN_NAME"] = "DORHDTM.DO_ODTP_RMKS";
+            Assert.Equal("DO0000000002", objLogic.Retrieves(objArgs, new UID02804AE()).DO_NO);
+
+            objArgs.Data["LOOKUP_DATA"] = "air";
+            objArgs.Data["LOOKUP_COLUMN_NAME"] = ";DORHDTM.DO_NO;DORHDTM.SVIA_CODE;DORHDTM.DO_ODTP_RMKS";
+            Assert.Equal("DO0000000003", objLogic.Retrieves(objArgs, new UID02804AE()).DO_NO);
+
+            objArgs.Data["LOOKUP_DATA"] = "nowhere";
+            UID02804AE objNone = objLogic.Retrieves(objArgs, new UID02804AE());
+            Assert.Equal("Unproven", objNone.DATA_STATUS_CODE);
+            Assert.Empty(objNone.Exceptions);
+        }
+
+        [Fact]
+        public void UpdateChangesTheDOButNotAPostedOrUnknownOne()
+        {
+            UID02804AM objLogic = Db.Logic("ADMIN");
+            UID02804AE objEntity = Retrieve(objLogic, "", "DO0000000001");
+            objEntity.DO_ODTP_RMKS = "Changed";
+            objEntity.CCY_CODE = "SGD";
+
+            objEntity = objLogic.Update(objEntity);
+            objLogic.Trans.Commit();
+
+            Assert.Empty(objEntity.Exceptions);
+            Assert.Equal("ADMIN", objEntity.UZCHG_USER);
+            Assert.NotEqual("", objEntity.UZCHG_DATE);
+            Assert.Equal("Changed|SGD|ADMIN|ADMIN", Db.Scalar("SELECT DO_ODTP_RMKS || '|' || CCY_CODE || '|' || ZCHG_USER || '|' || ZADD_USER FROM DORHDTM WHERE DO_NO = 'DO0000000001' AND ZCHG_DATE IS NOT NULL"));
+
+            UID02804AE objPosted = Retrieve(objLogic, "", "DO0000000003");
+            objPosted.DO_ODTP_RMKS = "Changed";
+            Assert.Equal("Posted", Assert.Throws<LogisticException>(() => objLogic.Update(objPosted)).Logistic);
+
+            UID02804AE objUnknown = NewDO();
+            objUnknown.DO_NO = "DO0000000099";
+            Assert.Equal("DataNotFd", Assert.Throws<LogisticException>(() => objLogic.Update(objUnknown)).Logistic);
+            Assert.Equal("Posted delivery", Db.Scalar("SELECT DO_ODTP_RMKS FROM DORHDTM WHERE DO_NO = 'DO0000000003'"));
+        }
+
+        [Fact]
+        public void DeleteRemovesTheDOAndItsLines()
+        {
+            UID02804AM objLogic = Db.Logic("ADMIN");
+            UID02804AE objEntity = new UID02804AE();
+            objEntity.DO_NO = "DO0000000001";
+
+            Assert.Empty(objLogic.Delete(objEntity).Exceptions);
+            objLogic.Trans.Commit();
+
+            Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM DORHDTM WHERE DO_NO = 'DO0000000001'"));
+            Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM DORDTLM WHERE DO_NO = 'DO0000000001'"));
+            Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM DORDTLM"));
+
+            Assert.Equal(new[] { "DO_NO:DataNotFd" }, Codes(objLogic.Delete(objEntity)));
+        }
+
+        [Fact]
+        public void DefaultFillsTheScreensDefaultsAndTheCurrencysRate()
+        {
+            UID02804AM objLogic = Db.Logic("ADMIN");
+            UID02804AE objEntity = new UID02804AE();
+            objEntity.SVIA_CODE = "AIR";
+            objEntity.CCY_CODE = "USD";
+
+            objEntity = objLogic.Default(objEntity);
+
+            Assert.Equal("DO", objEntity.ODTP_CODE);
+            Assert.Equal("C01", objEntity.COMP_CODE);
+            Assert.Equal("AIR", objEntity.SVIA_CODE);
+            Assert.Equal(4.4525m, objEntity.XCHG_RATE);
+        }
+
+        [Fact]
+        public void SearchReturnsTheMatchingRowsWithTheirKeys()
+        {
+            UID02804AM objLogic = Db.Logic("ADMIN");
+            XEventArgs objArgs = new XEventArgs();
+            objArgs.Top = 10;
+            objArgs.Data["T1"] = "DORHDTM.ODTP_STATUS";
+            objArgs.Data["V1"] = "draft";
+
+            DataTable objRows = objLogic.Search(objArgs, new UID02804AE()).Wxf.Table;
+
+            Assert.Equal(new[] { "DO0000000001", "DO0000000002" }, objRows.Rows.Cast<DataRow>().Select(r => (string)r["DO_NO"]).ToArray());
+            Assert.Equal("Borneo Supplies", objRows.Rows[1]["BPN_NAME01"]);
+            UID02804AE objKey = new UID02804AE();
+            objKey.DO_NO = "DO0000000002";
+            Assert.Equal(objKey.PK_DATA, objRows.Rows[1]["PK_DATA"]);
+        }
+
+        [Fact]
+        public void AUserWithoutTheRightsGetsNothingDone()
+        {
+            Db.Execute("DELETE FROM ZZDOCSPERM");
+            UID02804AM objLogic = Db.Logic("ADMIN");
+            UID02804AE objEntity = new UID02804AE();
+            objEntity.DO_NO = "DO0000000001";
+
+            Assert.Equal(new[] { "UID02804A:NotAccessRight" }, Codes(Retrieve(objLogic, "FIRST", "")));
+            Assert.Equal(new[] { "UID02804A:NotAccessRight" }, Codes(objLogic.Search(new XEventArgs(), new UID02804AE())));
+            Assert.Equal(new[] { "UID02804A:NotAddnewRight" }, Codes(objLogic.AddNew(NewDO())));
+            Assert.Equal(new[] { "UID02804A:NotUpdateRight" }, Codes(objLogic.Update(NewDO())));
+            Assert.Equal(new[] { "UID02804A:NotDeleteRight" }, Codes(objLogic.Delete(objEntity)));
+            objLogic.Trans.Commit();
+
+            Assert.Equal(3L, Db.Scalar("SELECT COUNT(*) FROM DORHDTM"));
+        }
+
+        [Fact]
+        public void SecurityCodesLimitTheDOsAUserReaches()
+        {
+            Db.Execute("UPDATE DORHDTM SET ZSECURITY_CODE1 = 'HQ' WHERE DO_NO = 'DO0000000002';"
+                + "INSERT INTO ZZDOCSPERM VALUES ('CLERK', 'UID02804A', 'ACCESS'), ('CLERK', 'UID02804A', 'DELETE');"
+                + "INSERT INTO ZZDATAPERM (LOGON_ID, TABLE_NAME, SECURITY_CODE1) VALUES ('CLERK', 'DORHDTM', 'HQ')");
+            UID02804AM objLogic = Db.Logic("CLERK");
+
+            Assert.Equal("DO0000000002", Retrieve(objLogic, "FIRST", "").DO_NO);
+            Assert.Equal(new[] { "DO_NO:DataEOF" }, Codes(Retrieve(objLogic, "NEXT", "DO0000000002")));
+            UID02804AE objEntity = new UID02804AE();
+            objEntity.DO_NO = "DO0000000001";
+            Assert.Equal(new[] { "DO_NO:DataNotFd" }, Codes(objLogic.Delete(objEntity)));
+            objLogic.Trans.Commit();
+
+            Assert.Equal(3L, Db.Scalar("SELECT COUNT(*) FROM DORHDTM"));
+        }
+    }
+}
