@@ -24,5 +24,5 @@ pg -tAc "SELECT 1 FROM pg_roles WHERE rolname = 'ixlelin'" | grep -q 1 \
 if [ $fresh = yes ]; then pg -c "DROP DATABASE IF EXISTS $db"; fi
 if ! pg -tAc "SELECT 1 FROM pg_database WHERE datname = '$db'" | grep -q 1; then
     pg -c "CREATE DATABASE $db OWNER ixlelin"
-    PGPASSWORD=ixlelin psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U ixlelin -d "$db" -f db/schema.sql -f db/seed.sql
+    PGPASSWORD=ixlelin psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U ixlelin -d "$db" -f db/schema.sql -f db/seed.sql -f db/live.sql
 fi

@@ -33,7 +33,8 @@ namespace Ixlelin.UserPanel.Tests
             }
             Execute("DROP SCHEMA public CASCADE; CREATE SCHEMA public;"
                 + File.ReadAllText(Path.Combine(cRoot, "db/schema.sql"))
-                + File.ReadAllText(Path.Combine(cRoot, "db/seed.sql")));
+                + File.ReadAllText(Path.Combine(cRoot, "db/seed.sql"))
+                + File.ReadAllText(Path.Combine(cRoot, "db/live.sql")));
         }
 
         public static object Scalar(string cSQL)

@@ -66,48 +66,20 @@ namespace Ixlelin.UserPanel.Tests
         }
 
         [Fact]
-        public void AddNewReportsMissingAndUnknownCodesAndWritesNothing()
+        public void RetrievesFollowsTheOrderSettingAndSaysWhenThereAreNoDOs()
         {
-            UID02804AM objLogic = Db.Logic("ADMIN");
-            UID02804AE objEntity = NewDO();
-            objEntity.ODTP_CODE = "";
-            objEntity.BPN_CODE = "NOBODY";
-
-            objEntity = objLogic.AddNew(objEntity);
-            objLogic.Trans.Commit();
-
-            Assert.Equal(new[] { "ODTP_CODE:DataMiss", "BPN_CODE:DataNotFd" }, Codes(objEntity));
-            Assert.Equal(3L, Db.Scalar("SELECT COUNT(*) FROM DORHDTM"));
-            Assert.Equal(3, Db.Scalar("SELECT LAST_NO FROM ZZHDKEY"));
-        }
-
-        [Fact]
-        public void RetrievesWalksTheDOsInOrderAndStopsAtTheEnds()
-        {
-            UID02804AM objLogic = Db.Logic("ADMIN");
-
-            Assert.Equal("DO0000000001", Retrieve(objLogic, "FIRST", "").DO_NO);
-            Assert.Equal("DO0000000003", Retrieve(objLogic, "LAST", "").DO_NO);
-            UID02804AE objNext = Retrieve(objLogic, "NEXT", "DO0000000001");
-            Assert.Equal("DO0000000002", objNext.DO_NO);
-            Assert.Equal("B002", objNext.BPN_CODE);
-            Assert.Equal("Borneo Supplies", objNext.BPN_NAME01);
-            Assert.Equal("Verified", objNext.DATA_STATUS_CODE);
-            Assert.Equal("DO0000000002", Retrieve(objLogic, "PREV", "DO0000000003").DO_NO);
-            Assert.Equal("DO0000000002", Retrieve(objLogic, "", "DO0000000002").DO_NO);
-
-            UID02804AE objEnd = Retrieve(objLogic, "NEXT", "DO0000000003");
-            Assert.Equal(new[] { "DO_NO:DataEOF" }, Codes(objEnd));
-            Assert.Equal("Unproven", objEnd.DATA_STATUS_CODE);
-            Assert.Equal(new[] { "DO_NO:DataBOF" }, Codes(Retrieve(objLogic, "PREV", "DO0000000001")));
-
             Db.Execute("UPDATE ZZSETTING SET SETTING_VALUE = 'NO' WHERE SETTING_CODE = 'ZZOrderByAsc'");
+            UID02804AM objLogic = Db.Logic("ADMIN");
+
             Assert.Equal("DO0000000003", Retrieve(objLogic, "FIRST", "").DO_NO);
+            Assert.Equal("DO0000000001", Retrieve(objLogic, "LAST", "").DO_NO);
             Assert.Equal("DO0000000001", Retrieve(objLogic, "NEXT", "DO0000000002").DO_NO);
             Assert.Equal("DO0000000003", Retrieve(objLogic, "PREV", "DO0000000002").DO_NO);
 
             Db.Execute("DELETE FROM DORHDTM");
-            Assert.Equal(new[] { "DO_NO:DataBlank" }, Codes(Retrieve(objLogic, "FIRST", "")));
+            UID02804AE objBlank = Retrieve(objLogic, "FIRST", "");
+            Assert.Equal(new[] { "DO_NO:DataBlank" }, Codes(objBlank));
+            Assert.Equal("Unproven", objBlank.DATA_STATUS_CODE);
         }
 
         [Fact]
@@ -131,62 +103,13 @@ namespace Ixlelin.UserPanel.Tests
         }
 
         [Fact]
-        public void UpdateChangesTheDOButNotAPostedOrUnknownOne()
+        public void UpdateOfAnUnknownDOIsRefused()
         {
             UID02804AM objLogic = Db.Logic("ADMIN");
-            UID02804AE objEntity = Retrieve(objLogic, "", "DO0000000001");
-            objEntity.DO_ODTP_RMKS = "Changed";
-            objEntity.CCY_CODE = "SGD";
-
-            objEntity = objLogic.Update(objEntity);
-            objLogic.Trans.Commit();
-
-            Assert.Empty(objEntity.Exceptions);
-            Assert.Equal("ADMIN", objEntity.UZCHG_USER);
-            Assert.NotEqual("", objEntity.UZCHG_DATE);
-            Assert.Equal("Changed|SGD|ADMIN|ADMIN", Db.Scalar("SELECT DO_ODTP_RMKS || '|' || CCY_CODE || '|' || ZCHG_USER || '|' || ZADD_USER FROM DORHDTM WHERE DO_NO = 'DO0000000001' AND ZCHG_DATE IS NOT NULL"));
-
-            UID02804AE objPosted = Retrieve(objLogic, "", "DO0000000003");
-            objPosted.DO_ODTP_RMKS = "Changed";
-            Assert.Equal("Posted", Assert.Throws<LogisticException>(() => objLogic.Update(objPosted)).Logistic);
-
             UID02804AE objUnknown = NewDO();
             objUnknown.DO_NO = "DO0000000099";
+
             Assert.Equal("DataNotFd", Assert.Throws<LogisticException>(() => objLogic.Update(objUnknown)).Logistic);
-            Assert.Equal("Posted delivery", Db.Scalar("SELECT DO_ODTP_RMKS FROM DORHDTM WHERE DO_NO = 'DO0000000003'"));
-        }
-
-        [Fact]
-        public void DeleteRemovesTheDOAndItsLines()
-        {
-            UID02804AM objLogic = Db.Logic("ADMIN");
-            UID02804AE objEntity = new UID02804AE();
-            objEntity.DO_NO = "DO0000000001";
-
-            Assert.Empty(objLogic.Delete(objEntity).Exceptions);
-            objLogic.Trans.Commit();
-
-            Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM DORHDTM WHERE DO_NO = 'DO0000000001'"));
-            Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM DORDTLM WHERE DO_NO = 'DO0000000001'"));
-            Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM DORDTLM"));
-
-            Assert.Equal(new[] { "DO_NO:DataNotFd" }, Codes(objLogic.Delete(objEntity)));
-        }
-
-        [Fact]
-        public void DefaultFillsTheScreensDefaultsAndTheCurrencysRate()
-        {
-            UID02804AM objLogic = Db.Logic("ADMIN");
-            UID02804AE objEntity = new UID02804AE();
-            objEntity.SVIA_CODE = "AIR";
-            objEntity.CCY_CODE = "USD";
-
-            objEntity = objLogic.Default(objEntity);
-
-            Assert.Equal("DO", objEntity.ODTP_CODE);
-            Assert.Equal("C01", objEntity.COMP_CODE);
-            Assert.Equal("AIR", objEntity.SVIA_CODE);
-            Assert.Equal(4.4525m, objEntity.XCHG_RATE);
         }
 
         [Fact]

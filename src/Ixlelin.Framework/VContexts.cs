@@ -4,6 +4,7 @@ namespace Ixlelin.Framework
     using System.Collections.Generic;
     using System.Data;
     using System.Globalization;
+    using System.Web;
 
     /// <summary>
     /// Named values, names in any case; a missing name reads "".
@@ -35,6 +36,11 @@ namespace Ixlelin.Framework
             get { return _Values.Count; }
         }
 
+        public ICollection<string> Names
+        {
+            get { return _Values.Keys; }
+        }
+
         public string getValue(string cName)
         {
             string cValue;
@@ -52,6 +58,33 @@ namespace Ixlelin.Framework
         {
             string cValue = getValue(cName).Trim().ToUpperInvariant();
             return cValue == "YES" || cValue == "Y" || cValue == "TRUE" || cValue == "1";
+        }
+
+        /// <summary>
+        /// The values as name=value&amp;name=value, as Parse reads them back.
+        /// </summary>
+        public override string ToString()
+        {
+            List<string> cPairs = new List<string>();
+            foreach (KeyValuePair<string, string> objPair in _Values)
+            {
+                cPairs.Add(HttpUtility.UrlEncode(objPair.Key) + "=" + HttpUtility.UrlEncode(objPair.Value));
+            }
+            return String.Join("&", cPairs);
+        }
+
+        public static VContexts Parse(string cValues)
+        {
+            VContexts objValues = new VContexts();
+            System.Collections.Specialized.NameValueCollection objPairs = HttpUtility.ParseQueryString(cValues ?? "");
+            foreach (string cName in objPairs.AllKeys)
+            {
+                if (cName != null)
+                {
+                    objValues[cName] = objPairs[cName];
+                }
+            }
+            return objValues;
         }
     }
 }

@@ -11,21 +11,14 @@ namespace Ixlelin.Framework
     /// </summary>
     public class ZZDefault : BLogic
     {
-        private string _UID_CODE = "";
         private VContexts _Defaults = null;
-
-        public String UID_CODE
-        {
-            get { return _UID_CODE; }
-            set { _UID_CODE = value; }
-        }
 
         public T getDefault<T>(string cCOLUMN_NAME, T oValue)
         {
             if (_Defaults == null)
             {
                 _Defaults = new VContexts();
-                foreach (DataRow objRow in Trans.Query("SELECT COLUMN_NAME, DEFAULT_VALUE FROM ZZDEFAULT WHERE UID_CODE = @p0", _UID_CODE).Rows)
+                foreach (DataRow objRow in Trans.Query("SELECT COLUMN_NAME, DEFAULT_VALUE FROM ZZDEFAULT WHERE UID_CODE = @p0", UID_CODE).Rows)
                 {
                     _Defaults[objRow[0].ToString()] = objRow[1].ToString();
                 }

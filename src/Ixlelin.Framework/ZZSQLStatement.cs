@@ -11,15 +11,8 @@ namespace Ixlelin.Framework
     /// </summary>
     public class ZZSQLStatement : BLogic
     {
-        private string _UID_CODE = "";
         private int _Restrict = 0;
         private ZZQLite _oZZQLite = null;
-
-        public String UID_CODE
-        {
-            get { return _UID_CODE; }
-            set { _UID_CODE = value; }
-        }
 
         /// <summary>
         /// Rows the query returns at most (0 = all)
