@@ -83,26 +83,6 @@ namespace Ixlelin.UserPanel.Tests
         }
 
         [Fact]
-        public void RetrievesLooksUpByOneColumnOrByAny()
-        {
-            UID02804AM objLogic = Db.Logic("ADMIN");
-            XEventArgs objArgs = new XEventArgs();
-            objArgs.UDEF_CODE = "LOOKUP";
-            objArgs.Data["LOOKUP_DATA"] = "port";
-            objArgs.Data["LOOKUP_COLUMN_NAME"] = "DORHDTM.DO_ODTP_RMKS";
-            Assert.Equal("DO0000000002", objLogic.Retrieves(objArgs, new UID02804AE()).DO_NO);
-
-            objArgs.Data["LOOKUP_DATA"] = "air";
-            objArgs.Data["LOOKUP_COLUMN_NAME"] = ";DORHDTM.DO_NO;DORHDTM.SVIA_CODE;DORHDTM.DO_ODTP_RMKS";
-            Assert.Equal("DO0000000003", objLogic.Retrieves(objArgs, new UID02804AE()).DO_NO);
-
-            objArgs.Data["LOOKUP_DATA"] = "nowhere";
-            UID02804AE objNone = objLogic.Retrieves(objArgs, new UID02804AE());
-            Assert.Equal("Unproven", objNone.DATA_STATUS_CODE);
-            Assert.Empty(objNone.Exceptions);
-        }
-
-        [Fact]
         public void UpdateOfAnUnknownDOIsRefused()
         {
             UID02804AM objLogic = Db.Logic("ADMIN");

@@ -12,6 +12,9 @@ namespace Ixlelin.UserPanel.Tests
         private static readonly string[] NEW_DO = { "Txt_DORHDTM_ODTP_CODE=DO", "Txt_DORHDTM_COMP_CODE=C01", "Txt_DORHDTM_SVIA_CODE=SEA",
             "Txt_DORHDTM_BPN_CODE=B002", "Txt_DORHDTM_CCY_CODE=USD", "Txt_DORHDTM_XCHG_RATE=4.4525", "Txt_DORHDTM_DO_ODTP_RMKS=Pallets" };
 
+        private const string BATCH = "INSERT INTO DORHDTM (DO_NO, ODTP_CODE, COMP_CODE, SVIA_CODE, BPN_CODE, CCY_CODE, XCHG_RATE, DO_ODTP_RMKS)"
+            + " SELECT 'DO00000001' || LPAD(i::TEXT, 2, '0'), 'DO', 'C02', 'SEA', 'B003', 'MYR', 1, 'Batch ' || i FROM generate_series(1, 20) i";
+
         public UID02804AUITests()
         {
             Db.Reset();
@@ -126,6 +129,67 @@ namespace Ixlelin.UserPanel.Tests
             Assert.Equal(new[] { "You have no access to: Delivery order" }, objPage.Messages);
             Assert.Equal("", objPage["Txt_DORHDTM_DO_NO"]);
             Assert.Empty(objPage.Rows);
+        }
+
+        [Fact]
+        public void APickFromTheListOpensThatDOAndMarksIt()
+        {
+            Db.Execute(BATCH);
+            Page objPage = Page.Open();
+            Assert.Equal(15, objPage.Rows.Length);
+            Assert.Equal(new[] { "DO0000000001", "cur" }, new[] { objPage.Rows[0][0], objPage.Rows[0][2] });
+
+            objPage = objPage.Post("ACTIVETAB", "VIEW", "Wxf_PAGE=2");
+            Assert.Equal("DO0000000113", objPage.Rows[0][0]);
+            Assert.Equal(8, objPage.Rows.Length);
+
+            objPage = objPage.Post("PICKUP", "VIEW", "ZZEventOpts=" + objPage.Rows.Single(r => r[0] == "DO0000000115")[1]);
+            Assert.Equal("DO0000000115", objPage["Txt_DORHDTM_DO_NO"]);
+            Assert.Equal("DO0000000115", objPage.Rows.Single(r => r[2] == "cur")[0]);
+        }
+
+        [Fact]
+        public void TheLookupNarrowsTheListAndOpensTheFirstMatch()
+        {
+            Page objPage = Page.Open().Post("LOOKUP", "VIEW", "Txt_Quick_Lookup=port");
+            Assert.Equal("DO0000000002", objPage["Txt_DORHDTM_DO_NO"]);
+            Assert.Equal(new[] { "DO0000000002" }, objPage.Rows.Select(r => r[0]).ToArray());
+
+            objPage = objPage.Post("LOOKUP", "VIEW", "Txt_Quick_Lookup=");
+            Assert.Empty(objPage.Messages);
+            Assert.Equal(3, objPage.Rows.Length);
+
+            Db.Execute("UPDATE ZZSETTING SET SETTING_VALUE = 'NO' WHERE SETTING_CODE = 'ZZLOOKUP_ANY_COLUMN'");
+            objPage = Page.Open();
+            Assert.Contains("<option value=\"DORHDTM.BPN_CODE\">Business partner</option>", objPage.Html);
+            objPage = objPage.Post("LOOKUP", "VIEW", "Txt_Quick_Field=DORHDTM.BPN_CODE", "Txt_Quick_Lookup=b003");
+            Assert.Equal("DO0000000003", objPage["Txt_DORHDTM_DO_NO"]);
+            Assert.Equal(new[] { "DO0000000003" }, objPage.Rows.Select(r => r[0]).ToArray());
+        }
+
+        [Fact]
+        public void ComingBackToTheTabRestoresTheLookupTheListPageAndTheDO()
+        {
+            Db.Execute(BATCH);
+            Page objPage = Page.Open().Post("LOOKUP", "VIEW", "Txt_Quick_Lookup=batch").Post("ACTIVETAB", "VIEW", "Wxf_PAGE=2").Post("NEXT", "VIEW");
+            Assert.Equal("DO0000000102", objPage["Txt_DORHDTM_DO_NO"]);
+
+            // Back from another tab's screen, which posts only the panels' state
+            Page objBack = Page.Open(Regex.Matches(objPage.Html, "name=\"(ZZPanels\\$[^\"]+)\" value=\"([^\"]*)\"").Cast<Match>()
+                .Select(m => m.Groups[1].Value + "=" + System.Web.HttpUtility.HtmlDecode(m.Groups[2].Value))
+                .Concat(new[] { "IsPostBack=1", "ZZEventArgs=ACTIVETAB", "ZZEventStatus=VIEW" }).ToArray());
+
+            Assert.Equal("DO0000000102", objBack["Txt_DORHDTM_DO_NO"]);
+            Assert.Equal("batch", objBack["Txt_Quick_Lookup"]);
+            Assert.Equal(new[] { "DO0000000116", "DO0000000117", "DO0000000118", "DO0000000119", "DO0000000120" }, objBack.Rows.Select(r => r[0]).ToArray());
+        }
+
+        [Fact]
+        public void TheSeededCustomFieldShowsInTheForm()
+        {
+            Page objPage = Page.Open();
+            Assert.Contains("<label for=\"Txt_CDF_VEHICLE\">Vehicle plate</label>", objPage.Html);
+            Assert.Contains("name=\"Txt_CDF_VEHICLE\" id=\"Txt_CDF_VEHICLE\" value=\"\" size=\"13\" maxlength=\"12\">", objPage.Post("DEFAULT", "ADDNEW").Html);
         }
     }
 }

@@ -144,7 +144,7 @@ namespace Ixlelin.Framework.UI
             for (int nPage = 1; nPage <= _PageCount; nPage++)
             {
                 objWriter.Write(nPage == _VIEW_STATUS.getInteger("PAGE") ? " <b>" + nPage + "</b>"
-                    : " <a href=\"#\" onclick=\"XPage('" + Name + "', " + nPage + ")\">" + nPage + "</a>");
+                    : " <button type=\"button\" onclick=\"XPage('" + Name + "', " + nPage + ")\">" + nPage + "</button>");
             }
             objWriter.Write("</div>");
         }

@@ -13,6 +13,7 @@ namespace Ixlelin.Framework.UI
         private const string PREFIX = "ZZPanels$";
 
         private VContexts _Values = new VContexts();
+        private Dictionary<string, VContexts> _Contexts = new Dictionary<string, VContexts>();
         private List<VContexts> _Tabs = new List<VContexts>();
 
         public List<VContexts> Tabs
@@ -26,9 +27,12 @@ namespace Ixlelin.Framework.UI
             set { _Values[cUID_CODE + "$" + cName] = value; }
         }
 
+        /// <summary>
+        /// Keeps the values as they are when the page is written.
+        /// </summary>
         public void setValue(string cUID_CODE, string cName, VContexts objValues)
         {
-            this[cUID_CODE, cName] = objValues.ToString();
+            _Contexts[cUID_CODE + "$" + cName] = objValues;
         }
 
         public VContexts getVContexts(string cUID_CODE, string cName)
@@ -67,6 +71,10 @@ namespace Ixlelin.Framework.UI
                     + HttpUtility.HtmlEncode(objTab["TAB_URL"]) + "')\">" + HttpUtility.HtmlEncode(objCaptions.Caption(cUID_CODE, objTab["LABEL_ID"])) + "</button>");
             }
             objWriter.Write("</div>");
+            foreach (KeyValuePair<string, VContexts> objContext in _Contexts)
+            {
+                _Values[objContext.Key] = objContext.Value.ToString();
+            }
             foreach (string cKey in _Values.Names)
             {
                 objWriter.Write("<input type=\"hidden\" name=\"" + PREFIX + HttpUtility.HtmlEncode(cKey) + "\" value=\"" + HttpUtility.HtmlEncode(_Values[cKey]) + "\">");
