@@ -108,7 +108,7 @@ namespace Ixlelin.Framework.UI
             base.Render(objWriter, cVIEW_STATUS_CODE);
             if (_Browser != null && IsEditable(cVIEW_STATUS_CODE))
             {
-                _Browser.Render(objWriter, Name);
+                _Browser.RenderButton(objWriter, Name);
             }
         }
     }

@@ -15,7 +15,7 @@ namespace Ixlelin.Framework.UI
         public string Data_Viewer { get { return _Data_Viewer; } set { _Data_Viewer = value; } }
         public string ACTIVE_FIELD { get { return _ACTIVE_FIELD; } set { _ACTIVE_FIELD = value; } }
 
-        public void Render(HtmlTextWriter objWriter, string cField)
+        public void RenderButton(HtmlTextWriter objWriter, string cField)
         {
             objWriter.Write(" <button type=\"button\" class=\"brw\" onclick=\"XBrowse('" + HttpUtility.HtmlEncode(UGET_CODE) + "', '"
                 + HttpUtility.HtmlEncode(_ACTIVE_FIELD.Substring(_ACTIVE_FIELD.IndexOf('.') + 1)) + "', '" + cField + "')\">...</button>");
