@@ -1,6 +1,7 @@
 namespace Ixlelin.UserPanel.Tests
 {
     using System;
+    using System.Collections.Generic;
     using System.Data;
     using System.Linq;
     using Dot.StreamObject;
@@ -80,6 +81,29 @@ namespace Ixlelin.UserPanel.Tests
             UID02804AE objBlank = Retrieve(objLogic, "FIRST", "");
             Assert.Equal(new[] { "DO_NO:DataBlank" }, Codes(objBlank));
             Assert.Equal("Unproven", objBlank.DATA_STATUS_CODE);
+        }
+
+        [Fact]
+        public void VerifyAndDefaultOfAListAnswerEachEntity()
+        {
+            UID02804AM objLogic = Db.Logic("ADMIN");
+            UID02804AE objGood = NewDO();
+            objGood.ATVT_CODE = "ADDNEW";
+            UID02804AE objBad = NewDO();
+            objBad.ATVT_CODE = "ADDNEW";
+            objBad.SVIA_CODE = "";
+            objBad.COMP_CODE = "C99";
+
+            List<UID02804AE> objVerified = objLogic.Verify(new List<UID02804AE> { objGood, objBad });
+            Assert.Equal(2, objVerified.Count);
+            Assert.Empty(objVerified[0].Exceptions);
+            Assert.Equal(new[] { "SVIA_CODE:DataMiss", "COMP_CODE:DataNotFd" }, Codes(objVerified[1]));
+
+            UID02804AE objUSD = new UID02804AE();
+            objUSD.CCY_CODE = "USD";
+            List<UID02804AE> objDefaults = objLogic.Default(new List<UID02804AE> { new UID02804AE(), objUSD });
+            Assert.Equal(new[] { "DO|C01|TRUCK|MYR|1.0000000", "DO|C01|TRUCK|USD|4.4525000" },
+                objDefaults.Select(e => e.ODTP_CODE + "|" + e.COMP_CODE + "|" + e.SVIA_CODE + "|" + e.CCY_CODE + "|" + e.XCHG_RATE).ToArray());
         }
 
         [Fact]

@@ -75,6 +75,24 @@ namespace Ixlelin.UserPanel.Tests
         }
 
         [Fact]
+        public void NewOffersTheBrowseListsAndTheFieldDependenciesOfTheTables()
+        {
+            Page objPage = Page.Open().Post("DEFAULT", "ADDNEW");
+
+            Assert.Contains("onclick=\"XBrowse('CUS_CODE', 'BPN_CODE', 'Txt_DORHDTM_BPN_CODE')\">...</button>", objPage.Html);
+            Assert.Contains("\"CUS_CODE\":[{\"BPN_CODE\":\"B001\",\"BPN_NAME01\":\"Acme Trading\"},{\"BPN_CODE\":\"B002\",\"BPN_NAME01\":\"Borneo Supplies\"},"
+                + "{\"BPN_CODE\":\"B003\",\"BPN_NAME01\":\"Cahaya Logistics\"}]", objPage.Html);
+            Assert.Contains("\"BXD20139A\":[{\"BPN_CODE\":\"B001\",\"BPN_NAME01\":\"Acme Trading\"}", objPage.Html);
+            Assert.Contains("var XDepends = [{\"UGET_CODE\":\"BXD20139A\",\"KEY_COLUMN\":\"BPN_CODE\",\"SOURCE_COLUMN\":\"BPN_NAME01\",\"TARGET_FIELD\":\"Txt_VARIABLE_BPN_NAME01\"},"
+                + "{\"UGET_CODE\":\"UGET0006A\",\"KEY_COLUMN\":\"CCY_CODE\",\"SOURCE_COLUMN\":\"XCHG_RATE\",\"TARGET_FIELD\":\"Txt_DORHDTM_XCHG_RATE\"}];", objPage.Html);
+
+            Db.Execute("DELETE FROM ZZDEPEND WHERE UGET_CODE = 'BXD20139A'");
+            objPage = Page.Open().Post("DEFAULT", "ADDNEW");
+            Assert.Contains("var XDepends = [{\"UGET_CODE\":\"UGET0006A\",", objPage.Html);
+            Assert.DoesNotContain("\"BXD20139A\":", objPage.Html);
+        }
+
+        [Fact]
         public void SaveWithAMissingOrUnknownCodeSaysSoAndKeepsWhatWasTyped()
         {
             Page objPage = Page.Open().Post("DEFAULT", "ADDNEW")
