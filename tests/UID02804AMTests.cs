@@ -132,6 +132,11 @@ namespace Ixlelin.UserPanel.Tests
             UID02804AE objKey = new UID02804AE();
             objKey.DO_NO = "DO0000000002";
             Assert.Equal(objKey.PK_DATA, objRows.Rows[1]["PK_DATA"]);
+
+            Db.Execute("INSERT INTO DORHDTM (DO_NO) SELECT 'DO00000001' || LPAD(i::TEXT, 2, '0') FROM generate_series(1, 20) i");
+            XEventArgs objPage = new XEventArgs();
+            objPage.Top = 12;
+            Assert.Equal(12, objLogic.Search(objPage, new UID02804AE()).Wxf.Table.Rows.Count);
         }
 
         [Fact]

@@ -134,6 +134,10 @@ namespace Ixlelin.UserPanel.Tests
             Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM DORHDTM WHERE DO_NO = 'DO0000000001'"));
             Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM DORDTLM WHERE DO_NO = 'DO0000000001'"));
 
+            objPage = Page.Open("lnk_DORHDTM_DO_NO=DO0000000003").Post("DELETE", "VIEW");
+            Assert.Equal(new[] { "Already posted, it cannot be changed: DO number (DO0000000003)" }, objPage.Messages);
+            Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM DORHDTM WHERE DO_NO = 'DO0000000003'"));
+
             objPage = objPage.Post("EDIT", "UPDATE").Post("CANCEL", "VIEW");
             Assert.Equal("VIEW", objPage.Status);
             Assert.Equal("FIRST", objPage.Buttons[0]);

@@ -392,7 +392,7 @@ namespace Ixlelin.UserPanel
             QueryRows objQueryRow = new QueryRows(Trans);
             objQueryRow.CommandText = query.SQLStatement;
 
-            objQueryRow.Top = 10;
+            objQueryRow.Top = objEventArgs.Top;
             objQueryRow.Open();
 
             // Query result data set
@@ -633,6 +633,7 @@ namespace Ixlelin.UserPanel
             else
             {
                 DORHDTMEntity objEntity = objEntitys[0];
+                bool bDebugLog = ZZTrace.IXLELIN_DEBUG_LOG;
                 ZZTrace.IXLELIN_DEBUG_LOG = true;
 
                 #region Data View
@@ -688,6 +689,7 @@ namespace Ixlelin.UserPanel
                 }
                 #endregion
 
+                ZZTrace.IXLELIN_DEBUG_LOG = bDebugLog;
                 _Entity.DATA_STATUS_CODE = "Verified";
             }
 
@@ -838,6 +840,7 @@ namespace Ixlelin.UserPanel
             objCondition = objRetrieveEntity.NewCondition();
 
             objCondition.Equals("DO_NO", _Entity.DO_NO);
+            _DataPermission.TABLE_NAME = "DORHDTM";
             _DataPermission.UpdateCondition(objCondition);
 
             EntityObject objEntity = Trans.RetrieveEntity(objRetrieveEntity);
@@ -956,6 +959,12 @@ namespace Ixlelin.UserPanel
             {
                 if (objEntity.Verified)
                 {
+                    if (((DORHDTMEntity)objEntity).ODTP_STATUS == "A")
+                    {
+                        _Entity.Exceptions.Add(new LogisticException("DO_NO", "Posted", _Entity.DO_NO)); // Document already posted.
+                        return _Entity;
+                    }
+
                     Trans.DeleteEntity(objEntity);
 
                     #region DORDTLM
