@@ -68,7 +68,8 @@ INSERT INTO ZZCAPTION VALUES
     ('', 'msg_Posted', 'Already posted, it cannot be changed'), ('', 'msg_DataEOF', 'No next record'),
     ('', 'msg_DataBOF', 'No previous record'), ('', 'msg_DataBlank', 'There are no records'),
     ('', 'msg_NotAccessRight', 'You have no access to'), ('', 'msg_NotAddnewRight', 'You may not add to'),
-    ('', 'msg_NotUpdateRight', 'You may not change'), ('', 'msg_NotDeleteRight', 'You may not delete from');
+    ('', 'msg_NotUpdateRight', 'You may not change'), ('', 'msg_NotDeleteRight', 'You may not delete from'),
+    ('', 'msg_Failed', 'The request failed, nothing was saved');
 
 -- The BASIC toolbar: each button's event, the status after it, where it shows
 INSERT INTO ZZBTNS VALUES

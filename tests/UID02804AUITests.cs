@@ -119,6 +119,10 @@ namespace Ixlelin.UserPanel.Tests
             Assert.NotEqual("", objPage["Txt_DORHDTM_UZCHG_DATE"]);
             Assert.Equal("Changed remark|Draft", Db.Scalar("SELECT DO_ODTP_RMKS || '|' || ODTP_STATUS FROM DORHDTM WHERE DO_NO = 'DO0000000001'"));
 
+            objPage = objPage.Post("EDIT", "UPDATE").Post("UPDATE", "VIEW", "Txt_DORHDTM_XCHG_RATE=123456789012");
+            Assert.Equal(new[] { "The request failed, nothing was saved: Delivery order" }, objPage.Messages);
+            Assert.Equal("UPDATE", objPage.Status);
+
             objPage = Page.Open("lnk_DORHDTM_DO_NO=DO0000000003").Post("EDIT", "UPDATE").Post("UPDATE", "VIEW", "Txt_DORHDTM_DO_ODTP_RMKS=Changed");
             Assert.Equal(new[] { "Already posted, it cannot be changed: DO number (DO0000000003)" }, objPage.Messages);
             Assert.Equal("UPDATE", objPage.Status);

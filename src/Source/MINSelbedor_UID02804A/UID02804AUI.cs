@@ -94,7 +94,7 @@ namespace Ixlelin.UserPanel
                     _XEventArgs.Data["LOOKUP_DATA"] = _UID02804AV.ZZLookup;
                     _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "DO_NO";
                     _UID02804AV.ZZPanels["UID02804A", "lookup"] = _UID02804AV.ZZLookup;
-                    _UID02804AV.ZZPanels["UID02804A", "column"] = _UID02804AV.ZZLookup;
+                    _UID02804AV.ZZPanels["UID02804A", "column"] = "DO_NO";
                 }
 
             }
@@ -300,15 +300,16 @@ namespace Ixlelin.UserPanel
             }
             catch (System.Exception ex1)
             {
+                _UID02804AV.Exceptions.Add(new Dot.StreamObject.LogisticException("UID02804A", "Failed", ""));
                 Dot.StreamObject.ZZTrace.Error(ZFILE_NAME, ex1);
 
                 try
                 {
                     Trans.RollBack();
                 }
-                catch (System.Exception)
+                catch (System.Exception ee1)
                 {
-
+                    Dot.StreamObject.ZZTrace.Error(ZFILE_NAME, ee1);
                 }
             }
             finally
