@@ -1,7 +1,9 @@
 namespace Ixlelin.UserPanel.Tests
 {
+    using System;
     using System.Linq;
     using System.Text.RegularExpressions;
+    using Dot.StreamObject;
     using Xunit;
 
     /// <summary>
@@ -9,6 +11,21 @@ namespace Ixlelin.UserPanel.Tests
     /// </summary>
     public class UID02804AUITests
     {
+        /// <summary>
+        /// A DORHDTM entity that marks no key.
+        /// </summary>
+        public class KeylessDO : EntityObject
+        {
+            private string _DO_NO = "";
+
+            [AttributeMapping(TableName = "DORHDTM", ColumnName = "DO_NO")]
+            public String DO_NO
+            {
+                get { return _DO_NO; }
+                set { _DO_NO = value; }
+            }
+        }
+
         private static readonly string[] NEW_DO = { "Txt_DORHDTM_ODTP_CODE=DO", "Txt_DORHDTM_COMP_CODE=C01", "Txt_DORHDTM_SVIA_CODE=SEA",
             "Txt_DORHDTM_BPN_CODE=B002", "Txt_DORHDTM_CCY_CODE=USD", "Txt_DORHDTM_XCHG_RATE=4.4525", "Txt_DORHDTM_DO_ODTP_RMKS=Pallets" };
 
@@ -141,6 +158,9 @@ namespace Ixlelin.UserPanel.Tests
             objPage = Page.Open("lnk_DORHDTM_DO_NO=DO0000000003").Post("DELETE", "VIEW");
             Assert.Equal(new[] { "Already posted, it cannot be changed: DO number (DO0000000003)" }, objPage.Messages);
             Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM DORHDTM WHERE DO_NO = 'DO0000000003'"));
+
+            Assert.Throws<InvalidOperationException>(() => new StreamContext("IXLELIN").DeleteEntity(new KeylessDO()));
+            Assert.Equal(2L, Db.Scalar("SELECT COUNT(*) FROM DORHDTM"));
 
             objPage = objPage.Post("EDIT", "UPDATE").Post("CANCEL", "VIEW");
             Assert.Equal("VIEW", objPage.Status);

@@ -125,12 +125,18 @@ namespace Dot.StreamObject
         {
             CriteriaRetrieve objRetrieve = new CriteriaRetrieve(objEntity.GetType());
             Condition objCondition = objRetrieve.NewCondition();
+            bool bKey = false;
             foreach (KeyValuePair<PropertyInfo, AttributeMapping> objMapping in EntityObject.Mappings(objEntity.GetType()))
             {
                 if (objMapping.Value.Key)
                 {
                     objCondition.Equals(objMapping.Value.ColumnName, objMapping.Key.GetValue(objEntity, null));
+                    bKey = true;
                 }
+            }
+            if (!bKey)
+            {
+                throw new InvalidOperationException("No key: " + EntityObject.TableName(objEntity.GetType()));
             }
             return objRetrieve;
         }
