@@ -49,7 +49,7 @@ namespace Dot.StreamObject
         {
             if (!Util.IsNullOrEmpty(cColumn) && !Util.IsNullOrEmpty(cValue))
             {
-                AddTerm("CAST(" + Column(cColumn.Trim()) + " AS TEXT) ILIKE ", "%" + cValue.Trim() + "%");
+                AddTerm("CAST(" + Column(cColumn.Trim()) + " AS TEXT) ILIKE ", "%" + cValue.Trim().Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_") + "%");
             }
         }
 

@@ -66,7 +66,7 @@ namespace Ixlelin.Framework
                 return;
             }
 
-            string cPattern = "'%" + cValue.Trim().Replace("'", "''") + "%'";
+            string cPattern = "'%" + cValue.Trim().Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_").Replace("'", "''") + "%'";
             List<string> cTerms = new List<string>();
             foreach (string cColumn in cMode == "ZZLOOKUP_ANY_COLUMN" ? cColumns.Split(';') : new string[] { cColumns })
             {

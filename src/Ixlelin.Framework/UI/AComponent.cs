@@ -138,7 +138,7 @@ namespace Ixlelin.Framework.UI
         public override void Render(HtmlTextWriter objWriter, string cVIEW_STATUS_CODE)
         {
             objWriter.Write("<textarea class=\"fld\" name=\"" + Name + "\" id=\"" + Name + "\" cols=\"60\" rows=\"" + Math.Max(Height, 2)
-                + "\" maxlength=\"" + Length + "\"" + (IsEditable(cVIEW_STATUS_CODE) ? "" : " readonly") + ">"
+                + "\"" + (Length > 0 ? " maxlength=\"" + Length + "\"" : "") + (IsEditable(cVIEW_STATUS_CODE) ? "" : " readonly") + ">"
                 + HttpUtility.HtmlEncode(Text) + "</textarea>");
         }
     }
