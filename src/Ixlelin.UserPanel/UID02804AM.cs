@@ -372,7 +372,7 @@ namespace Ixlelin.UserPanel
                 return _Entity;
             }
 
-            #region Plan V.5 - Query
+            #region Query
             ZZSQLStatement objStatement = new ZZSQLStatement();
             objStatement.Trans = Trans;
             objStatement.UID_CODE = "UID02804A";
@@ -399,10 +399,8 @@ namespace Ixlelin.UserPanel
             Wxf wxf = new Wxf();
 
             wxf.XDeclareStart();
-            foreach (AttributeMapping attribute in query.AttributeMappings)
+            foreach (AttributeMapping objAttributeMapping in query.AttributeMappings)
             {
-                AttributeMapping objAttributeMapping = (AttributeMapping)attribute;
-
                 wxf.XDeclare(objAttributeMapping);
             }
             wxf.XDeclareFinal();
@@ -418,10 +416,8 @@ namespace Ixlelin.UserPanel
                 wxf.AddNew();
 
                 int i = 0;
-                foreach (AttributeMapping objAttributeMapping in query.AttributeMappings)
+                foreach (AttributeMapping attribute in query.AttributeMappings)
                 {
-                    AttributeMapping attribute = (AttributeMapping)objAttributeMapping;
-
                     object oValue = objQueryRow[i];
 
                     wxf[attribute.Name] = oValue;
@@ -978,8 +974,7 @@ namespace Ixlelin.UserPanel
 
                     for (int i = 0; i < objEntityObjects.Count; i++)
                     {
-                        DORDTLMEntity objLLEntity = (DORDTLMEntity)objEntityObjects[i];
-                        Trans.DeleteEntity(objLLEntity);
+                        Trans.DeleteEntity(objEntityObjects[i]);
                     }
                     #endregion
                 }
