@@ -120,20 +120,16 @@ namespace Ixlelin.UserPanel
                 oUID02804AE.DO_NO = _UID02804AV.ZZPanels["UID02804A","XDO_NO"];
             }
 
-            string zTest = "DATA_STATUS_CODE1 ";
-            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456..." + zTest);
+            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE1 ");
 
             UID02804AE oUID02804AE2 = _UID02804AM.Retrieves(_XEventArgs, oUID02804AE);
 
-            zTest = "DATA_STATUS_CODE2 " + oUID02804AE2.DATA_STATUS_CODE;
-            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456..." + zTest);
+            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE2 " + oUID02804AE2.DATA_STATUS_CODE);
             foreach (Dot.StreamObject.LogisticException zEx in oUID02804AE2.Exceptions)
             {
-                zTest = "Exceptions " + zEx.Name + " - " + zEx.Logistic + " - " + zEx.Refx;
-                Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456..." + zTest);
+                Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...Exceptions " + zEx.Name + " - " + zEx.Logistic + " - " + zEx.Refx);
             }
-            zTest = "Count " + oUID02804AE2.Exceptions.Count;
-            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456..." + zTest);
+            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...Count " + oUID02804AE2.Exceptions.Count);
             Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, oUID02804AE2.DO_NO);
 
             //RESTORING LOOKUP EVENT
@@ -182,15 +178,12 @@ namespace Ixlelin.UserPanel
 
             UID02804AE oUID02804AE = _UID02804AM.Update(_UID02804AV.Entity);
 
-            string zTest = "DATA_STATUS_CODE2 " + oUID02804AE.DATA_STATUS_CODE;
-            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456..." + zTest);
+            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE2 " + oUID02804AE.DATA_STATUS_CODE);
             foreach (Dot.StreamObject.LogisticException zEx in oUID02804AE.Exceptions)
             {
-                zTest = "Exceptions " + zEx.Name + " - " + zEx.Logistic + " - " + zEx.Refx;
-                Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456..." + zTest);
+                Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...Exceptions " + zEx.Name + " - " + zEx.Logistic + " - " + zEx.Refx);
             }
-            zTest = "Count " + oUID02804AE.Exceptions.Count;
-            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456..." + zTest);
+            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...Count " + oUID02804AE.Exceptions.Count);
 
             if (oUID02804AE.Exceptions.Count == 0)
             {
@@ -208,15 +201,12 @@ namespace Ixlelin.UserPanel
         {
             UID02804AE oUID02804AE = _UID02804AM.AddNew(_UID02804AV.Entity);
 
-            string zTest = "DATA_STATUS_CODE2 " + oUID02804AE.DATA_STATUS_CODE;
-            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456..." + zTest);
+            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...DATA_STATUS_CODE2 " + oUID02804AE.DATA_STATUS_CODE);
             foreach (Dot.StreamObject.LogisticException zEx in oUID02804AE.Exceptions)
             {
-                zTest = "Exceptions " + zEx.Name + " - " + zEx.Logistic + " - " + zEx.Refx;
-                Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456..." + zTest);
+                Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...Exceptions " + zEx.Name + " - " + zEx.Logistic + " - " + zEx.Refx);
             }
-            zTest = "Count " + oUID02804AE.Exceptions.Count;
-            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456..." + zTest);
+            Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "...123456...Count " + oUID02804AE.Exceptions.Count);
             
             if (oUID02804AE.Exceptions.Count == 0)
             {
@@ -327,7 +317,6 @@ namespace Ixlelin.UserPanel
             _UID02804AV.OnInit(objHttpContext);
 
             //SETTING SHARED ATTRIBUTE
-            DbName = _UID02804AV.DbName;
             DbName = _UID02804AV.DbName;
             ZZEventArgs = _UID02804AV.ZZEventArgs;
             ZZVIEW_STATUS_CODE = _UID02804AV.ZZVIEW_STATUS_CODE;
